@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Runtime.Serialization.Formatters.Binary;
+
+
+[System.Serializable()]
+public class Data1{
+	public int id;
+}
+
+[System.Serializable()]
+public class Data2{
+	public string uuid;
+	public string pw;
+}
+
+[System.Serializable()]
+public class Data3{
+
+	public string TMemberId;
+	public int RubyNum;
+	public int NowRerickCount;
+	public int AdRate;
+	public int AdTimer;
+
+    /// <summary>
+    /// Only rubies and the relic count are preloaded from PlayerPrefs; missing keys give 0.
+    /// </summary>
+    public Data3()
+	{
+		RubyNum = PlayerPrefs.GetInt("RubyNum");
+		NowRerickCount = PlayerPrefs.GetInt("NowRerickCount");
+	}
+}
+
+/// <summary>
+/// One gift entry as received from the server; the field names match its serialized keys.
+/// </summary>
+[System.Serializable()]
+public class PresentData{
+
+	public int id;
+	public int state;
+	public int t_member_id_to;
+	public int item_type;
+	public int item_id;
+	public int item_num;
+	public string message;
+	public string memo1;
+	public string memo2;
+}
