@@ -48,3 +48,14 @@ public class PresentData{
 	public string memo1;
 	public string memo2;
 }
+
+/// <summary>
+/// One store purchase as posted to the server for verification.
+/// </summary>
+[System.Serializable()]
+public class postData{
+	public string product_id;
+	public string product_name;
+	public string transaction_id;
+	public string receipt;
+}
