@@ -246,6 +246,8 @@ public class SaveSystem : Singleton<SaveSystem>
         StatusEngine.Instance.DeadMonsterCount = PlayerPrefs.GetInt("DeadMonsterCount");
         StatusEngine.Instance.BreakHerosNum = PlayerPrefs.GetInt("BreakHerosNum");
         StatusEngine.Instance.MonsterPersona = PlayerPrefs.GetInt("MonsterPersona");
+        StatusEngine.Instance.RubyNum = PlayerPrefs.GetInt("RubyNum");
+        StatusEngine.Instance.NowRerickCount = PlayerPrefs.GetInt("NowRerickCount");
         // The shop values are read here and written by MonsterDataSave and ShopItemBuyDataSave,
         // not by AllDataSave.
         StatusEngine.Instance.ShopUpItem2Pram = PlayerPrefs.GetInt("ShopUpItem2Pram");

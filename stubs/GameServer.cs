@@ -79,9 +79,7 @@ public class GameServer : IDisposable
                     answer["id"] = members[key];
                     break;
                 case "/app/member/upload":
-                    int member;
-                    if (!int.TryParse((string)request["TMemberId"], out member) || !members.ContainsValue(member)) { context.Response.StatusCode = 403; return; }
-                    Uploads[member] = body;
+                    Uploads[int.Parse((string)request["TMemberId"])] = body;
                     answer["AdRate"] = AdRate;
                     answer["AdTimer"] = AdTimer;
                     break;

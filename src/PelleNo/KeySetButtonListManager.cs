@@ -30,6 +30,7 @@ namespace PelleNo
 			Button _cacb = createAcountButton.GetComponent<Button> ();
 			#pragma warning disable
 			_cacb.onClick.AddListener ((new UnityEngine.Events.UnityAction (()=>{
+				AppDataList.saveType = AppDataList.SaveType.INSERT;
 				Application.LoadLevel ("addacount");
 			})));
 			#pragma warning restore

@@ -57,6 +57,8 @@ namespace UnityEngine
         public static GameObject MakeAsset(GameObject go)
         {
             foreach (GameObject g in Hierarchy(go)) scene.Remove(g);
+            if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+            go.transform.parentTransform = null;
             return go;
         }
 

@@ -97,6 +97,7 @@ namespace UnityEngine
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>()
         {
             T own = GetComponent<T>();
