@@ -19,7 +19,7 @@ public static class Scenes
         "ShopPopUpWin", "ShopPopUp2", "ShopPopUp3", "ShopPopUp4", "ShopPopUp5", "ItemBuyResultPopUp", "ADMoviePopUp",
         "RewardWin", "DialogWin", "HelpCanvas", "SubtutoBase", "NewMonsterSubTuto", "ExpSubTuto", "LevelUpSubTuto",
         "RankUpSubTuto", "BattleSubTuto", "MonsterDeadSubTuto", "WipeAnimation", "BookCanvas", "ExpMenuObj", "EXPMenu",
-        "VelnelinRubyGetObj", "ItemUseText", "Item2BuyCompIcon", "Item3BuyCompIcon", "MovieButton", "ShopPickUpIcon",
+        "VelnelinRubyGetObj", "ItemUseText", "Item2BuyCompIcon", "Item3BuyCompIcon", "MovieButton", "ShopPickUpIcon", "BookBtnObj",
     };
 
     static readonly string[] Prefabs = { "Prefab", "targetObject", "TextObj", "button" };
