@@ -49,6 +49,7 @@ public static class Scenes
         foreach (Component c in made) Fill(c);
 
         SceneManager scene = UnityEngine.Object.FindObjectOfType<SceneManager>();
+        UnityEngine.Object.FindObjectOfType<TitleController>().transform.SetParent(scene.TitleCanvas.transform, false);
         string[] stats = { "Hp", "Atk", "Def", "Spd" };
         var buttons = new List<ButtonActionView>();
         foreach (string stat in stats)
