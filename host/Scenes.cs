@@ -89,7 +89,7 @@ public static class Scenes
         Component log = Script(typeof(LogListManager));
         log.transform.SetParent(scroll.transform, false);
         foreach (Component c in made.Concat(new[] { log })) Fill(c);
-        Set(made[3], "ButtonList", Enumerable.Range(0, 8).Select(i => Widget(made[3].gameObject, "ButtonList" + i)).ToArray());
+        Set(made[4], "ButtonList", Enumerable.Range(0, 8).Select(i => Widget(made[4].gameObject, "ButtonList" + i)).ToArray());
         made[3].gameObject.SetActive(false);
         made[4].gameObject.SetActive(false);
     }
