@@ -15,6 +15,7 @@ public class Runner
     const float Frame = 0.1f;
     Dictionary<GameObject, string> shown = new Dictionary<GameObject, string>();
     public bool Quit { get; private set; }
+    string level;
 
     public Runner(string level, string dataPath, string serverUrl)
     {
@@ -22,6 +23,7 @@ public class Runner
         Scenes.ServerUrl = serverUrl;
         Engine.LevelBuilder = Scenes.Build;
         Scenes.Build(level);
+        Engine.LoadedLevel = this.level = level;
     }
 
     /// <summary>Lets the first frames pass: Start, the first requests and the plugins' answers.</summary>
@@ -70,6 +72,13 @@ public class Runner
                 if (owner == null) output.AppendLine("unknown command: " + line + " (Object.Method [arg], type, click, wait, tap, back, pause, resume, quit)");
                 else { Engine.Call(owner, Engine.FindMethod(owner.GetType(), method), arg); Engine.Tick(Frame); }
                 break;
+        }
+        if (Engine.LoadedLevel != level && !Engine.QuitRequested)
+        {
+            level = Engine.LoadedLevel;
+            output.AppendLine("== scene " + level);
+            shown.Clear();
+            Engine.Tick(Frame);
         }
         if (Engine.QuitRequested && !Quit)
         {
@@ -121,17 +130,25 @@ public class Runner
         foreach (string e in Engine.Events) output.AppendLine(e);
         Engine.Events.Clear();
         var now = Engine.Scene.ToDictionary(g => g, State);
+        bool fresh = shown.Count == 0;
         foreach (var pair in now)
         {
             string before;
-            if (!shown.TryGetValue(pair.Key, out before)) { if (shown.Count > 0) output.AppendLine("+ " + Path(pair.Key) + " " + pair.Value); continue; }
+            if (!shown.TryGetValue(pair.Key, out before))
+            {
+                GameObject parent = pair.Key.transform.parent?.gameObject;
+                bool named = pair.Value != "" && pair.Key.activeInHierarchy;
+                if (fresh ? named : named || parent == null || shown.ContainsKey(parent)) output.AppendLine("+ " + Path(pair.Key) + " " + pair.Value);
+                continue;
+            }
             if (before == pair.Value) continue;
             bool wasHidden = before.StartsWith("[hidden]"), hidden = pair.Value.StartsWith("[hidden]");
             string rest = hidden ? pair.Value.Substring(9) : pair.Value;
             if (wasHidden != hidden) output.AppendLine(Path(pair.Key) + (hidden ? " hidden" : " shown") + (rest == "" ? "" : ": " + rest));
             else output.AppendLine(Path(pair.Key) + ": " + rest);
         }
-        foreach (var gone in shown.Keys.Where(g => !now.ContainsKey(g))) output.AppendLine("- " + gone.name);
+        foreach (var gone in shown.Keys.Where(g => !now.ContainsKey(g) && (g.transform.parent == null || now.ContainsKey(g.transform.parent.gameObject))))
+            output.AppendLine("- " + Path(gone));
         shown = now;
     }
 }
