@@ -196,10 +196,10 @@ public class TrainingTests
             Assert.Contains("animator MonsterAnimation: vibelation", play.Do("MonsterAnimation.MonsterTap"));
             Assert.Contains("scale (1.1, 1.1, 1.1)", play.Do("ButtonAnimation.PointDown"));
             Assert.Contains("+ TapEffect/Prefab(Clone)", play.Do("tap"));
-            Assert.Contains("- Prefab(Clone)", play.Do("wait 0.7"));
+            Assert.Contains("- TapEffect/Prefab(Clone)", play.Do("wait 0.7"));
             Assert.NotEqual(0, Play.Get<RatateCube>().transform.eulerAngles.y);
             play.Tap(2);
-            Assert.Contains("- ExpGet(Clone)", play.Do("ExpKiller.EXPKill"));
+            Assert.Contains("- ExpAnimation/ExpGet(Clone)", play.Do("ExpKiller.EXPKill"));
         }
     }
 }
