@@ -48,6 +48,7 @@ public class SampleTests
             Assert.Equal(64, labels.Length);
             Assert.DoesNotContain(string.Empty, labels);
             Assert.Contains("Connect : ResultState_Failure", play.Do("click 接続確認API"));
+            Assert.Contains("Commit : ResultState_Unconnected", play.Do("click 広告申請お知らせAPI"));
             VelnelinHandler.consumer_key = "key";
             VelnelinHandler.secret_key = "secret";
             Assert.Contains("Connect : ResultState_Success", play.Do("click 接続確認API"));
@@ -62,8 +63,26 @@ public class SampleTests
             Assert.Contains("SelectHttpsDiaLogManager hidden", output);
             play.Do("click WebView上での分岐");
             Assert.Contains("WebviewOfferOrientation : kOrientationLandscape", play.Do("click Landscape"));
+            foreach (string label in labels.Skip(1))
+            {
+                output = play.Do("click " + label);
+                Assert.True(output.Contains("+ LogScroll/LogListManager/TextObj(Clone)") || output.Contains("DiaLogManager shown"), label);
+                Runner.Find("SelectHttpsDiaLogManager").SetActive(false);
+                Runner.Find("SelectwebViewOfferDiaLogManager").SetActive(false);
+            }
             Open(play, "特集リスト取得API");
             Assert.Equal("acountlist", Engine.LoadedLevel);
+        }
+    }
+
+    [Fact]
+    public void TheSampleScreenTrailsTouchesAndTurnsTheCube()
+    {
+        using (var play = Sample())
+        {
+            Assert.Contains("+ targetObject(Clone)", play.Do("tap"));
+            Assert.Contains("- targetObject(Clone)", play.Do("wait 0.3"));
+            Assert.NotEqual(0, Play.Get<PelleNo.RatateCube>().transform.eulerAngles.y);
         }
     }
 

@@ -9,11 +9,11 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum ProductType { Consumable }
+    public enum PurchaseProcessingResult { Pending }
+    public enum PurchaseFailureReason { UserCancelled }
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum FakeStoreUIMode { Default, StandardUser, DeveloperUser }
+    public enum FakeStoreUIMode { StandardUser }
 
     public interface IStoreListener
     {

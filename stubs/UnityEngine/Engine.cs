@@ -243,7 +243,6 @@ namespace UnityEngine
         {
             Time += dt;
             UnityEngine.Time.deltaTime = dt;
-            UnityEngine.Time.time = Time;
             List<Action> now = deferred;
             deferred = new List<Action>();
             foreach (Action a in now) Guard(a);

@@ -44,17 +44,11 @@ namespace UnityEngine
         public Dictionary<string, string> responseHeaders { get; private set; }
         public bool isDone { get { return true; } }
 
-        public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
-            if (postData != null)
-            {
-                request.Content = new ByteArrayContent(postData);
-                string type;
-                if (headers != null && headers.TryGetValue("Content-Type", out type))
-                    request.Content.Headers.TryAddWithoutValidation("Content-Type", type);
-            }
+            var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
+            string type;
+            if (headers.TryGetValue("Content-Type", out type)) request.Content.Headers.TryAddWithoutValidation("Content-Type", type);
             try
             {
                 using (HttpResponseMessage response = client.Send(request))

@@ -180,8 +180,6 @@ namespace UnityEngine
         public Vector3 eulerAngles;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

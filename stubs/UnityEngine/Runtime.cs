@@ -8,10 +8,10 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, IPhonePlayer, Android }
-    public enum SystemLanguage { English, Japanese }
-    public enum KeyCode { None, Escape, Space, Return }
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum RuntimePlatform { IPhonePlayer, Android }
+    public enum SystemLanguage { Japanese }
+    public enum KeyCode { Escape }
+    public enum AndroidActivityIndicatorStyle { Small }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -42,7 +42,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, float> floats { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
+        class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
         static Store store = new Store();
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
 
@@ -54,11 +54,8 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { int v; return store.ints.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { store.ints[key] = value; }
-        public static float GetFloat(string key, float defaultValue = 0) { float v; return store.floats.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { store.floats[key] = value; }
         public static string GetString(string key, string defaultValue = "") { string v; return store.strings.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetString(string key, string value) { store.strings[key] = value; }
-        public static bool HasKey(string key) { return store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key); }
     }
 
     public class TextAsset : Object { public string text; }
@@ -161,7 +158,7 @@ namespace UnityEngine
         static byte[] BigEndian(uint v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
     }
 
-    public class Time { public static float deltaTime; public static float time; }
+    public class Time { public static float deltaTime; }
 
     public static class Input
     {
@@ -177,7 +174,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
     }
 
     public static class Screen { public static int width = 1080; public static int height = 1920; public static float dpi = 440; }
@@ -207,7 +203,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Engine.Log("log: " + message); }
         public static void LogError(object message) { Engine.Log("error: " + message); }
-        public static void LogWarning(object message) { Engine.Log("warning: " + message); }
     }
 
     public static class Random
@@ -234,14 +229,13 @@ namespace UnityEngine
         public float x, y, z;
         public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 operator *(Vector3 v, float f) { return new Vector3(v.x * f, v.y * f, v.z * f); }
         public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
     }
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
         public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
     }
 }
