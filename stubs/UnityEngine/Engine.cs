@@ -220,12 +220,9 @@ namespace UnityEngine
             co.done = true;
         }
 
+        /// <summary>A WaitForSeconds resumes once its time has passed; anything else (null, a WWW, whose request is done) on the next frame.</summary>
         static bool Ready(Coroutine co)
         {
-            Coroutine inner = co.waitingOn as Coroutine;
-            if (inner != null) return inner.done;
-            WWW www = co.waitingOn as WWW;
-            if (www != null) return www.isDone;
             return co.waitingOn is WaitForSeconds ? Time >= co.resumeAt : Time > co.resumeAt;
         }
 

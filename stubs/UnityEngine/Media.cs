@@ -42,7 +42,6 @@ namespace UnityEngine
         public string text { get; private set; }
         public string error { get; private set; }
         public Dictionary<string, string> responseHeaders { get; private set; }
-        public bool isDone { get { return true; } }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
