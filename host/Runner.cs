@@ -30,7 +30,7 @@ public class Runner
     public string Begin()
     {
         var output = new StringBuilder();
-        for (int i = 0; i < 5; i++) Engine.Tick(Frame);
+        for (int i = 0; i < 10; i++) Engine.Tick(Frame);
         Report(output);
         return output.ToString();
     }
