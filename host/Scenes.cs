@@ -161,7 +161,7 @@ public static class Scenes
                 f.SetValue(c, go);
             }
             else if (t == typeof(AudioClip) && value == null) f.SetValue(c, new AudioClip { name = f.Name });
-            else if (t.IsArray && value != null && typeof(Component).IsAssignableFrom(t.GetElementType()) || t == typeof(GameObject[]) && value != null)
+            else if (value != null && (t == typeof(GameObject[]) || t.IsArray && typeof(Component).IsAssignableFrom(t.GetElementType())))
             {
                 Array array = (Array)value;
                 for (int i = 0; i < array.Length; i++)
