@@ -60,7 +60,11 @@ public class Runner
                 break;
             case "click":
                 Button button = (Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text == arg))?.GetComponent<Button>();
-                if (button == null) output.AppendLine("no button " + arg);
+                GameObject clicked = button?.gameObject ?? Find(arg);
+                Toggle toggle = clicked?.GetComponent<Toggle>();
+                if (clicked != null && !clicked.activeInHierarchy) output.AppendLine(arg + " is hidden");
+                else if (toggle != null) { toggle.isOn = !toggle.isOn; Engine.Tick(Frame); }
+                else if (button == null) output.AppendLine("no button " + arg);
                 else if (!button.interactable) output.AppendLine(arg + " is not interactable");
                 else { button.onClick.Invoke(); Engine.Tick(Frame); }
                 break;
@@ -68,8 +72,9 @@ public class Runner
                 int dot = parts[0].IndexOf('.');
                 GameObject target = dot > 0 ? Find(parts[0].Substring(0, dot)) : null;
                 string method = dot > 0 ? parts[0].Substring(dot + 1) : parts[0];
-                Component owner = target == null ? null : target.GetComponents<Component>().FirstOrDefault(c => Engine.FindMethod(c.GetType(), method) != null);
-                if (owner == null) output.AppendLine("unknown command: " + line + " (Object.Method [arg], type, click, wait, tap, back, pause, resume, quit)");
+                object owner = target == null ? null : target.GetComponents<Component>().FirstOrDefault(c => Engine.FindMethod(c.GetType(), method) != null)
+                    ?? (method == "SetActive" ? (object)target : null);
+                if (owner == null) output.AppendLine("unknown command: " + line + " (Object.Method [arg], Object.SetActive true|false, type, click, wait, tap, back, pause, resume, quit)");
                 else { Engine.Call(owner, Engine.FindMethod(owner.GetType(), method), arg); Engine.Tick(Frame); }
                 break;
         }

@@ -19,7 +19,7 @@ public static class Scenes
         "ShopPopUpWin", "ShopPopUp2", "ShopPopUp3", "ShopPopUp4", "ShopPopUp5", "ItemBuyResultPopUp", "ADMoviePopUp",
         "RewardWin", "DialogWin", "HelpCanvas", "SubtutoBase", "NewMonsterSubTuto", "ExpSubTuto", "LevelUpSubTuto",
         "RankUpSubTuto", "BattleSubTuto", "MonsterDeadSubTuto", "WipeAnimation", "BookCanvas", "ExpMenuObj", "EXPMenu",
-        "VelnelinRubyGetObj", "ItemUseText", "Item2BuyCompIcon", "Item3BuyCompIcon", "MovieButton", "ShopPickUpIcon", "BookBtnObj",
+        "VelnelinRubyGetObj", "ItemUseText", "Item2BuyCompIcon", "Item3BuyCompIcon", "ShopPickUpIcon", "BookBtnObj",
     };
 
     static readonly string[] Prefabs = { "Prefab", "targetObject", "TextObj", "button" };
@@ -42,13 +42,17 @@ public static class Scenes
     {
         Type[] scripts = typeof(StatusEngine).Assembly.GetTypes()
             .Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericType && t.Namespace == null
-                        && t != typeof(ButtonActionView) && t != typeof(RerickButtonActionView))
+                        && t != typeof(ButtonActionView) && t != typeof(RerickButtonActionView) && t != typeof(PlayButton))
             .OrderBy(t => t.Name, StringComparer.Ordinal).ToArray();
         var made = scripts.Select(t => Script(t, t == typeof(VelnelinPassHandler) ? "Velnelin" : t.Name)).ToList();
         made.Add(Script(typeof(AdstirInterstitialPlugin), "AdstirInterstitialPlugin"));
+        // The menu is one object: shown by MenuCall, hidden by help and by the close animation's event.
+        SceneManager scene = UnityEngine.Object.FindObjectOfType<SceneManager>();
+        Fill(scene);
+        Set(UnityEngine.Object.FindObjectOfType<WipeEngine>(), "EXPMenu", scene.ExpMenuObj);
+        Set(UnityEngine.Object.FindObjectOfType<HeplEngine>(), "MenuCanvas", scene.ExpMenuObj);
         foreach (Component c in made) Fill(c);
 
-        SceneManager scene = UnityEngine.Object.FindObjectOfType<SceneManager>();
         UnityEngine.Object.FindObjectOfType<TitleController>().transform.SetParent(scene.TitleCanvas.transform, false);
         string[] stats = { "Hp", "Atk", "Def", "Spd" };
         var buttons = new List<ButtonActionView>();
@@ -71,6 +75,10 @@ public static class Scenes
         Set(manager, "RerickButtonList", rericks);
         UnityEngine.Object.FindObjectOfType<ExpKiller>().ExpCase = UnityEngine.Object.FindObjectOfType<ExpAnimation>().gameObject;
         UnityEngine.Object.FindObjectOfType<HttpManager>().HostUrl = ServerUrl;
+        // The video button carries PlayButton and plays the video on a click; the countdown starts from the scene's 1800.
+        ADEngine ads = UnityEngine.Object.FindObjectOfType<ADEngine>();
+        ads.AdTimer = 1800;
+        ads.MovieButton.GetComponent<Button>().onClick.AddListener(ads.MovieButton.AddComponent<PlayButton>().Show);
 
         var expGet = new GameObject("ExpGet");
         Child(expGet, "get_exp_num").AddComponent<Text>();

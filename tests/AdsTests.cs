@@ -8,25 +8,30 @@ using Xunit;
 public class AdsTests
 {
     [Fact]
-    public void AWatchedVideoGivesRubiesAndRestartsTheTimer()
+    public void TheVideoButtonWaitsForTheCountdownThenGivesRubiesAndRestartsIt()
     {
         using (var play = new Play())
         {
             play.NewMonster();
-            Assert.True(Play.Shown("PlayButton"));
-            Assert.Contains("ADEngine/ADMoviePopUp shown", play.Do("PlayButton.Show"));
-            Assert.InRange(Play.Status.RubyNum, 20, 49);
-            Assert.Contains("獲得しました", Play.Text("ADEngine/ADMovieText"));
-            Assert.Equal(1800, Play.Get<ADEngine>().AdTimer);
-            play.Do("PlayButton.Show");
-            Assert.Contains("動画が再生できませんでした", DialogManager.Instance.LastMessage);
+            Assert.Contains("MovieButton is hidden", play.Do("click MovieButton"));
+            Assert.Equal(0, Play.Status.RubyNum);
+            play.Do("quit");
+            play.Start();
+            play.Do("SceneManager.TitleMove");
+            Assert.Matches("^(29:5.|30:00)$", Play.Text("ADEngine/AdTimeView"));
+            Assert.False(Play.Shown("ADEngine/MovieButton"));
 
-            Play.Get<HttpManager>().DefaultAdtimer = 1;
-            Play.Get<ADEngine>().StartAdTime = DateTime.Now.AddSeconds(-5);
-            Play.Frames(2);
+            play.Server.AdTimer = 1;
+            play.Do("SaveSystem.RubyDebug", "wait 2.5");
             Assert.Equal("00:00", Play.Text("ADEngine/AdTimeView"));
-            Assert.True(Play.Shown("ADEngine/MovieButton"));
             Assert.True(Play.Shown("ADEngine/ShopPickUpIcon"));
+            string output = play.Do("click MovieButton");
+            Assert.Contains("ADEngine/ADMoviePopUp shown", output);
+            Assert.Contains("ADEngine/MovieButton hidden", output);
+            Assert.InRange(Play.Status.RubyNum, 120, 149);
+            Assert.Contains("獲得しました", Play.Text("ADEngine/ADMovieText"));
+            Assert.Equal(1, Play.Get<ADEngine>().AdTimer);
+            Assert.Contains("動画が再生できませんでした", play.Do("MovieButton.Show"));
         }
     }
 

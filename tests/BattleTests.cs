@@ -130,6 +130,7 @@ public class BattleTests
             Assert.Equal("No.1", Play.Text("BookManager/BookInfoNum"));
             play.Do("BookManager.BookListPrev", "BookManager.BookListNext", "BookManager.CloseBookList");
             Assert.Equal("10", Play.Text("BookManager/BookListViewNum1"));
+            Assert.Contains("BookManager/BookCanvas hidden", play.Do("BookCanvas.SetActive false"));
             for (int i = 11; i <= 51; i++) { Play.Status.DeadMonsterCount = i; book.BookRecord(); }
             Assert.Equal(new[] { 2, 51 }, new[] { book.BookNum[1], book.BookNum[50] });
         }

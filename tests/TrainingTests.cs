@@ -134,14 +134,18 @@ public class TrainingTests
         using (var play = new Play())
         {
             play.NewMonster();
-            Assert.Contains("HeplEngine/HelpCanvas shown", play.Do("HeplEngine.HelpOpen"));
+            Thread.Sleep(110);
+            play.Do("TriggerEngine.MenuCall");
+            Assert.Contains("SceneManager/ExpMenuObj hidden", play.Do("HeplEngine.HelpOpen"));
+            Assert.True(Play.Shown("HeplEngine/HelpCanvas"));
             string output = play.Do("HeplEngine.HelpNextTap", "HeplEngine.HelpNextView");
             Assert.Contains("animator HelpCanvas: page2_go", output);
             Assert.Equal("2/7", Play.Text("HeplEngine/HelpPageNumText"));
             play.Do("HeplEngine.HelpPrevTap", "HeplEngine.HelpNextView");
             Assert.Equal("1/7", Play.Text("HeplEngine/HelpPageNumText"));
-            Assert.Contains("HeplEngine/MenuCanvas shown", play.Do("HeplEngine.HelpNextTap", "HeplEngine.HelpNextView", "HeplEngine.HelpClose"));
+            Assert.Contains("SceneManager/ExpMenuObj shown", play.Do("HeplEngine.HelpNextTap", "HeplEngine.HelpNextView", "HeplEngine.HelpClose"));
             Assert.Equal("1/7", Play.Text("HeplEngine/HelpPageNumText"));
+            Assert.Contains("SceneManager/ExpMenuObj hidden", play.Do("WipeEngine.EXPMenuVanish"));
         }
     }
 
