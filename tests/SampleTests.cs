@@ -16,6 +16,7 @@ public class SampleTests
         AppDataList.ClearEditAppData();
         AppDataList.saveType = AppDataList.SaveType.NONE;
         VelnelinHandler.consumer_key = VelnelinHandler.secret_key = VelnelinHandler.action_id = null;
+        VelnelinHandler.VelnelinDebug = false;
         return new Play("sample");
     }
 
@@ -86,25 +87,37 @@ public class SampleTests
         }
     }
 
+    static string Choose(Play play, int entry)
+    {
+        Open(play, "特集リスト取得API");
+        Entries<KeySetButtonListManager>()[entry].onClick.Invoke();
+        Play.Frames(0.5f);
+        Open(play, "選択");
+        return play.Do("click velnelin SDKデバッグ情報表示");
+    }
+
     [Fact]
     public void TheAccountListChoosesAnAccountAndSwitchesDebugMode()
     {
         using (var play = Sample())
         {
-            Open(play, "特集リスト取得API");
-            Button[] entries = Entries<KeySetButtonListManager>();
-            Assert.Equal(2, entries.Length);
-            entries[0].onClick.Invoke();
-            Play.Frames(0.5f);
-            Assert.Equal("Sample", Play.Text("SelectAcountDialogManager/headerText"));
-            Open(play, "選択");
-            Assert.Equal("sample", Engine.LoadedLevel);
-            Assert.Equal("YOUR_CONSUMER_KEY", VelnelinHandler.consumer_key);
-            bool debug = VelnelinHandler.VelnelinDebug;
+            Assert.Contains("debug=False", play.Do("click velnelin SDKデバッグ情報表示"));
             Open(play, "特集リスト取得API");
             Open(play, "デバッグモード切替");
-            Assert.Equal(!debug, VelnelinHandler.VelnelinDebug);
             Assert.Equal("sample", Engine.LoadedLevel);
+            Assert.Contains("debug=True", play.Do("click velnelin SDKデバッグ情報表示"));
+            Open(play, "特集リスト取得API");
+            Open(play, "デバッグモード切替");
+            Assert.Contains("debug=False", play.Do("click velnelin SDKデバッグ情報表示"));
+
+            Open(play, "特集リスト取得API");
+            Open(play, "アカウントを追加");
+            play.Do("type appName New", "type appId key2", "type secretKey secret2", "type actionId action2", "click toggle");
+            Assert.Contains("\"New / key2 / secret2 / action2 / True\"", play.Do("click InputPanelManager/addAcountButton"));
+            Assert.Contains("debug=False", Choose(play, 0));
+            Assert.Equal("YOUR_CONSUMER_KEY", VelnelinHandler.consumer_key);
+            Assert.Contains("debug=True", Choose(play, 1));
+            Assert.Equal("key2", VelnelinHandler.consumer_key);
         }
     }
 

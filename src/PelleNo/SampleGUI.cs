@@ -26,6 +26,11 @@ namespace PelleNo {
     private bool httpsDialogReady = false;
     private bool webviewDialogReady = false;
 
+    // シーン開始時にデバッグモードをSDKへ反映
+    void Start() {
+      Velnelin.Instance.SetDebugMode (VelnelinHandler.VelnelinDebug);
+    }
+
     private void Log(string str) {
       logListManager.SetLogText (str);
     }
