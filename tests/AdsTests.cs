@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using PelleNo;
 using UnityEngine;
@@ -40,16 +42,13 @@ public class AdsTests
     {
         using (var play = new Play())
         {
-            var interstitial = Play.Get<AdstirInterstitialPlugin>();
+            const string shown = "interstitial shown";
             Play.Get<HttpManager>().PopUpRate = 100;
-            play.Do("ADEngine.PopUpPerLot");
+            Assert.Contains(shown, play.Do("ADEngine.PopUpPerLot"));
             Play.Get<HttpManager>().PopUpRate = 0;
-            play.Do("ADEngine.PopUpPerLot");
-            Assert.Equal(1, interstitial.Shown);
-            for (int i = 0; i < 99; i++) Play.Get<ADEngine>().PopUpCountLot();
-            Assert.Equal(1, interstitial.Shown);
-            play.Do("ADEngine.PopUpCountLot");
-            Assert.Equal(2, interstitial.Shown);
+            Assert.DoesNotContain(shown, play.Do("ADEngine.PopUpPerLot"));
+            Assert.DoesNotContain(shown, play.Do(Enumerable.Repeat("ADEngine.PopUpCountLot", 99).ToArray()));
+            Assert.Contains(shown, play.Do("ADEngine.PopUpCountLot"));
         }
     }
 
@@ -59,9 +58,8 @@ public class AdsTests
         using (var play = new Play())
         {
             Assert.True(VelnelinPassController.Instance.Reconnect);
-            Assert.StartsWith("kBanner_360", Velnelin.Instance.Banner);
-            play.Do("SceneManager.TitleMove", "TitleController.TitleMove");
-            Assert.Null(Velnelin.Instance.Banner);
+            Assert.Contains("banner kBanner_360", play.Opened);
+            Assert.Contains("banner closed", play.Do("SceneManager.TitleMove", "TitleController.TitleMove"));
             Play.Frames(16);
             Assert.True(Play.Shown("SceneManager/VelnelinRubyGetObj"));
             Assert.Contains("OnOffer {\"result\":1}", play.Do("VelnelinPassController.StartRequestOfferwall"));
@@ -78,13 +76,11 @@ public class AdsTests
     {
         using (var play = new Play())
         {
-            int shared = SocialConnector.Shared.Count;
             Thread.Sleep(1000);
-            play.Do("SNSEngine.OnShareTwitter", "SNSEngine.OnShareTwitter");
+            string output = play.Do("SNSEngine.OnShareTwitter", "SNSEngine.OnShareTwitter");
             Assert.True(File.Exists(Path.Combine(play.Data, "image.png")));
-            Assert.Equal(shared + 1, SocialConnector.Shared.Count);
-            play.Do("SNSEngine.OnShareFaceBook");
-            Assert.Equal(Application.persistentDataPath + "/image.png", SocialConnector.Shared[shared + 1]);
+            Assert.Single(Regex.Matches(output, "share stand-in"));
+            Assert.Contains("image=" + Application.persistentDataPath + "/image.png", play.Do("SNSEngine.OnShareFaceBook"));
         }
     }
 
@@ -105,10 +101,14 @@ public class AdsTests
     {
         using (var play = new Play())
         {
+            play.NewMonster();
+            play.Tap(1);
             Assert.Contains("AndroidDialog/DialogWin shown", play.Do("back"));
-            play.Do("AndroidDialog.GameEnd");
-            Assert.True(play.Runner.Quit);
-            Assert.True(File.Exists(Path.Combine(play.Data, "playerprefs.json")));
+            Play.Get<AndroidDialog>().GameEnd();
+            Assert.True(Engine.QuitRequested);
+            play.Start();
+            play.Do("SceneManager.TitleMove");
+            Assert.Equal(1, Play.Status.TotalTapCount);
         }
     }
 }

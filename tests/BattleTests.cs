@@ -48,7 +48,8 @@ public class BattleTests
             Assert.Contains("monster_attack", play.Do("BattleStatusEngine.SerectAttack"));
             Assert.Equal(enemyHp - battle.MonsterAttackDamage, battle.EnemyNowBattleHp);
             Assert.Contains("ダメージを与えた", play.Do("BattleViewManager.BattleMonsterAttackMessage2"));
-            Assert.Contains("bar ", play.Do("BattleViewManager.MonsterBarSet"));
+            string bar = ((float)battle.EnemyNowBattleHp / battle.EnemyBattleHp).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Contains("BattleViewManager/EnemyHpBar: bar " + bar, play.Do("BattleViewManager.MonsterBarSet"));
             Thread.Sleep(1050);
             Assert.Contains("enemy_attack", play.Do("BattleStatusEngine.NextTurn"));
             Assert.Equal(monsterHp - battle.EnemyAttackDamage, battle.MonsterNowBattleHp);

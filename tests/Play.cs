@@ -16,11 +16,13 @@ public sealed class Play : IDisposable
     public readonly string Data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
     readonly string level;
     public Runner Runner;
+    /// <summary>What the first start printed.</summary>
+    public readonly string Opened;
 
     public Play(string level = "game")
     {
         this.level = level;
-        Start();
+        Opened = Start();
     }
 
     public string Start()
@@ -63,7 +65,6 @@ public sealed class Play : IDisposable
     public static BattleStatusEngine Battle { get { return Get<BattleStatusEngine>(); } }
     public static string Text(string path) { return Runner.Find(path).GetComponent<Text>().text; }
     public static bool Shown(string path) { return Runner.Find(path).activeSelf; }
-    public static string[] Saved() { return File.ReadAllLines(Path.Combine(Application.persistentDataPath, "playerprefs.json")); }
 
     public void Dispose()
     {

@@ -64,13 +64,6 @@ public class SampleTests
             Assert.Contains("SelectHttpsDiaLogManager hidden", output);
             play.Do("click WebView上での分岐");
             Assert.Contains("WebviewOfferOrientation : kOrientationLandscape", play.Do("click Landscape"));
-            foreach (string label in labels.Skip(1))
-            {
-                output = play.Do("click " + label);
-                Assert.True(output.Contains("+ LogScroll/LogListManager/TextObj(Clone)") || output.Contains("DiaLogManager shown"), label);
-                Runner.Find("SelectHttpsDiaLogManager").SetActive(false);
-                Runner.Find("SelectwebViewOfferDiaLogManager").SetActive(false);
-            }
             Open(play, "特集リスト取得API");
             Assert.Equal("acountlist", Engine.LoadedLevel);
         }

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -18,8 +19,10 @@ public class ServerTests
             Assert.Contains("\"RubyNum\":100", play.Server.Uploads[1]);
             Assert.Equal(new[] { 30, 600 }, new[] { Play.Get<HttpManager>().PopUpRate, Play.Get<HttpManager>().DefaultAdtimer });
             play.Do("quit");
+            play.Server.Dispose();
             play.Start();
             Assert.Equal("1", PlayerPrefs.GetString("memberid"));
+            Assert.True(Play.Get<HttpManager>().checkVersion);
         }
     }
 
@@ -52,30 +55,26 @@ public class ServerTests
         {
             play.NewMonster();
             StoreStandIn.PayNextPurchase();
-            play.Do("IAPManager.Buy 2");
-            Play.Frames(1);
+            string output = play.Do("IAPManager.Buy 2", "wait 0.3");
             Assert.Equal(600, Play.Status.RubyNum);
-            Assert.Contains("monster_coin_3 x1 480 JPY", Partytrack.Payments);
-            Assert.Single(StoreStandIn.Confirmed);
+            Assert.Contains("payment monster_coin_3 x1 480 JPY", output);
+            Assert.Single(Regex.Matches(output, "store: confirmed"));
 
             var iap = Play.Get<IAPManager>();
             iap.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = Pack(2) });
-            Play.Frames(1);
+            Assert.Contains("store: confirmed", play.Do("wait 0.3"));
             Assert.Equal(600, Play.Status.RubyNum);
-            Assert.Equal(2, StoreStandIn.Confirmed.Count);
 
             Product noReceipt = Pack(0);
             noReceipt.transactionID = "GPA.no-receipt";
             iap.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = noReceipt });
-            Play.Frames(1);
+            Assert.Contains("store: confirmed", play.Do("wait 0.3"));
             Assert.Equal(600, Play.Status.RubyNum);
-            Assert.Equal(3, StoreStandIn.Confirmed.Count);
 
             Play.Get<HttpManager>().HostUrl = "http://127.0.0.1:1";
             noReceipt.receipt = "{}";
             iap.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = noReceipt });
-            Play.Frames(1);
-            Assert.Equal(3, StoreStandIn.Confirmed.Count);
+            Assert.DoesNotContain("store: confirmed", play.Do("wait 0.3"));
             Assert.False(Play.Shown("SceneManager/LoadingObj"));
         }
     }
@@ -86,10 +85,11 @@ public class ServerTests
         using (var play = new Play())
         {
             play.NewMonster();
-            Assert.Contains("Purchase failed: ルピー120個", play.Do("IAPManager.Buy 0"));
+            string output = play.Do("IAPManager.Buy 0");
+            Assert.Contains("Purchase failed: ルピー120個", output);
             Assert.Contains("No: 1", play.Do("IAPManager.Buy 1"));
             Assert.Equal(0, Play.Status.RubyNum);
-            Assert.Empty(StoreStandIn.Confirmed);
+            Assert.DoesNotContain("store: confirmed", output);
         }
     }
 }

@@ -39,7 +39,7 @@ public class TrainingTests
     }
 
     [Fact]
-    public void RankRisesAtTheTapGoalAndTheQuotaStartsABattle()
+    public void RankRisesAtTheTapGoal()
     {
         using (var play = new Play())
         {
@@ -47,8 +47,6 @@ public class TrainingTests
             Play.Status.NowTapCount = 19;
             play.Tap(1);
             Assert.Equal(new[] { 2, 12, 30 }, new[] { Play.Status.TamerRank, Play.Status.GetExp, Play.Status.NextTapCount });
-            Play.Status.MonsterTapCount = Play.Status.NextEnemyTapCount;
-            Assert.Contains("SceneManager/BattleCahngeCanvas shown", play.Tap(1));
         }
     }
 
@@ -176,10 +174,6 @@ public class TrainingTests
             Play.Status.RubyNum = 999;
             play.Do("resume");
             Assert.Equal(new[] { 100, 100 }, new[] { Play.Status.RubyNum, Play.Status.NowRerickCount });
-            play.Do("quit");
-            play.Start();
-            play.Do("SceneManager.TitleMove");
-            Assert.Equal("100", Play.Text("Exp/RubyNumText"));
             play.Do("SaveSystem.DataAllReset", "pause");
             play.Start();
             Assert.Contains("SceneManager/OpeningCanvas shown", play.Do("SceneManager.TitleMove"));

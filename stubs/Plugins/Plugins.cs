@@ -1,6 +1,6 @@
 // Stand-ins for the game's plugins: Adstir video reward and interstitial ads, Partytrack (analytics),
 // SocialConnector (share sheet), iTween (tweens) and DialogManager (native dialog). Each answers from
-// what it is given and records or logs it.
+// what it is given and logs it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,27 +43,21 @@ public class AdstirVideoReward
 
 public class AdstirInterstitialPlugin : MonoBehaviour
 {
-    public int Shown;
-    public void ShowAd() { Shown++; Debug.Log("[adstir stand-in] interstitial shown"); }
+    public void ShowAd() { Debug.Log("[adstir stand-in] interstitial shown"); }
 }
 
 public static class Partytrack
 {
-    public static readonly List<string> Payments = new List<string>();
     public static void sendPayment(string itemName, int itemNum, string currency, double itemPrice)
     {
-        string line = itemName + " x" + itemNum + " " + itemPrice + " " + currency;
-        Payments.Add(line);
-        Debug.Log("[partytrack stand-in] payment " + line);
+        Debug.Log("[partytrack stand-in] payment " + itemName + " x" + itemNum + " " + itemPrice + " " + currency);
     }
 }
 
 public static class SocialConnector
 {
-    public static readonly List<string> Shared = new List<string>();
     public static void Share(string text, string url, string textureUrl)
     {
-        Shared.Add(textureUrl);
         Debug.Log("[share stand-in] " + text.Split('\n')[0] + " image=" + textureUrl);
     }
 }
@@ -76,11 +70,6 @@ public class iTween
 public class DialogManager
 {
     public static readonly DialogManager Instance = new DialogManager();
-    public string LastMessage;
     public void SetLabel(string decide, string cancel, string close) { }
-    public void ShowSubmitDialog(string message, Action<bool> callback)
-    {
-        LastMessage = message;
-        Debug.Log("[dialog stand-in] " + message);
-    }
+    public void ShowSubmitDialog(string message, Action<bool> callback) { Debug.Log("[dialog stand-in] " + message); }
 }

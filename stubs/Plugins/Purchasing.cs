@@ -1,7 +1,7 @@
 // Stand-in for Unity IAP (billing). Initialize builds the products for the Google Play store and
 // reports them; a purchase answers unpaid (OnPurchaseFailed) unless a test's own call to
 // StoreStandIn.PayNextPurchase made the next one paid, which then reaches ProcessPurchase with a
-// receipt and a fresh transaction id. Confirmations are recorded.
+// receipt and a fresh transaction id. Confirmations are logged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -94,13 +94,12 @@ namespace UnityEngine.Purchasing
     public class StoreStandIn : IStoreController, IExtensionProvider, IAppleExtensions, IMicrosoftConfiguration
     {
         static bool nextPaid;
-        public static readonly List<string> Confirmed = new List<string>();
         internal IStoreListener listener;
         internal ProductCollection catalogue;
 
         /// <summary>Makes the next purchase a paid one; only tests call this.</summary>
         public static void PayNextPurchase() { nextPaid = true; }
-        internal static void Reset() { nextPaid = false; Confirmed.Clear(); }
+        internal static void Reset() { nextPaid = false; }
 
         public bool useMockBillingSystem { get; set; }
         public ProductCollection products { get { return catalogue; } }
@@ -122,7 +121,6 @@ namespace UnityEngine.Purchasing
 
         public void ConfirmPendingPurchase(Product product)
         {
-            Confirmed.Add(product.transactionID);
             Engine.Log("store: confirmed " + product.definition.storeSpecificId + " " + product.transactionID);
         }
     }

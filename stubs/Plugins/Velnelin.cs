@@ -38,7 +38,6 @@ namespace PelleNo
         bool connected, committed, debugMode, https = true, suspended;
         string guid;
         Orientation offerOrientation;
-        public string Banner;
 
         public static ResultState ConvertResultState(int value) { return (ResultState)value; }
 
@@ -91,11 +90,11 @@ namespace PelleNo
         public void ShowBannerView(BannerSize size, float x, float y, string tag, VelnelinPlugin.ShowBannerViewCallback callback)
         {
             ResultState r = Connected(ResultState.ResultState_Success);
-            if (r == ResultState.ResultState_Success) Banner = size + " at " + x + "," + y + (tag == null ? "" : " tag " + tag);
+            if (r == ResultState.ResultState_Success) Debug.Log("[velnelin stand-in] banner " + size + " at " + x + "," + y + (tag == null ? "" : " tag " + tag));
             Answer("OnBannerView", callback, r);
         }
         public void GetBannerView(BannerSize size, float x, float y, VelnelinPlugin.ShowBannerViewCallback callback) { ShowBannerView(size, x, y, callback); }
-        public void CloseBanner() { Banner = null; }
+        public void CloseBanner() { Debug.Log("[velnelin stand-in] banner closed"); }
         public void SetBannerEffect(BannerEffect effect) { Debug.Log("[velnelin stand-in] banner effect " + effect); }
 
         public void ShowBannerWall(Orientation orientation, string tag, VelnelinPlugin.ShowBannerViewCallback callback)

@@ -191,9 +191,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner };
-            if (routine == null) { co.done = true; return co; }
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -203,15 +201,10 @@ namespace UnityEngine
         {
             try
             {
-                while (co.stack.Count > 0)
+                if (co.routine.MoveNext())
                 {
-                    IEnumerator top = co.stack.Peek();
-                    if (!top.MoveNext()) { co.stack.Pop(); continue; }
-                    object y = top.Current;
-                    IEnumerator nested = y as IEnumerator;
-                    if (nested != null) { co.stack.Push(nested); continue; }
-                    co.waitingOn = y;
-                    WaitForSeconds w = y as WaitForSeconds;
+                    co.waitingOn = co.routine.Current;
+                    WaitForSeconds w = co.waitingOn as WaitForSeconds;
                     co.resumeAt = w != null ? Time + w.seconds : Time;
                     return;
                 }

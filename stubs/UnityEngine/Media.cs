@@ -1,5 +1,5 @@
-// Stand-ins for the engine's Animator (records the triggers set), AudioSource (records clip, volume
-// and what played) and WWW (hands the request on to HttpClient).
+// Stand-ins for the engine's Animator (logs the triggers set), AudioSource (keeps clip and volume, logs
+// what played) and WWW (hands the request on to HttpClient).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,28 +9,20 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public readonly List<string> Triggers = new List<string>();
-        public void SetTrigger(string name)
-        {
-            Triggers.Add(name);
-            Engine.Log("animator " + gameObject.name + ": " + name);
-        }
+        public void SetTrigger(string name) { Engine.Log("animator " + gameObject.name + ": " + name); }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;
-        public readonly List<string> Played = new List<string>();
 
         public void Play() { Record(clip, volume); }
         public void PlayOneShot(AudioClip shot, float volumeScale = 1) { Record(shot, volumeScale); }
 
         void Record(AudioClip c, float v)
         {
-            string line = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} at {1:0.0}", c == null ? "(none)" : c.name, v);
-            Played.Add(line);
-            Engine.Log("sound " + gameObject.name + ": " + line);
+            Engine.Log(string.Format(System.Globalization.CultureInfo.InvariantCulture, "sound {0}: {1} at {2:0.0}", gameObject.name, c == null ? "(none)" : c.name, v));
         }
     }
 

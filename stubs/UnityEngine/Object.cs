@@ -36,22 +36,17 @@ namespace UnityEngine
         {
             Object copy = Engine.Clone(original);
             GameObject go = copy as GameObject;
-            if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
+            if (go != null) go.transform.rotation = rotation;
             return copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
         {
-            Object found = null;
             foreach (GameObject go in Engine.Scene)
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c))
-                    {
-                        if (go.activeInHierarchy) return c;
-                        if (found == null) found = c;
-                    }
-            return found;
+                    if (type.IsInstanceOfType(c) && go.activeInHierarchy) return c;
+            return null;
         }
 
         internal Object CopyShallow() { return (Object)MemberwiseClone(); }
@@ -66,7 +61,6 @@ namespace UnityEngine
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool register)
         {
@@ -96,7 +90,6 @@ namespace UnityEngine
             return c;
         }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>()
         {
@@ -136,8 +129,6 @@ namespace UnityEngine
         internal void Attach(GameObject go) { owner = go; }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -150,7 +141,6 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
     }
@@ -158,7 +148,7 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object waitingOn;
         internal float resumeAt;
         internal bool done;
@@ -174,12 +164,11 @@ namespace UnityEngine
     {
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
-        public Vector3 position;
         public Vector3 localScale = Vector3.one;
         public Quaternion rotation = Quaternion.identity;
         public Vector3 eulerAngles;
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentTransform; } }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -34,7 +34,7 @@ namespace UnityEngine
         internal static void WriteScreenshot()
         {
             if (screenshot == null) return;
-            File.WriteAllBytes(Path.Combine(persistentDataPath, screenshot), Png.Blank(1, 1));
+            File.WriteAllBytes(Path.Combine(persistentDataPath, screenshot), Png.Blank);
             Engine.Log("Screenshot: " + screenshot);
             screenshot = null;
         }
@@ -52,9 +52,9 @@ namespace UnityEngine
         }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(store)); }
 
-        public static int GetInt(string key, int defaultValue = 0) { int v; return store.ints.TryGetValue(key, out v) ? v : defaultValue; }
+        public static int GetInt(string key) { int v; return store.ints.TryGetValue(key, out v) ? v : 0; }
         public static void SetInt(string key, int value) { store.ints[key] = value; }
-        public static string GetString(string key, string defaultValue = "") { string v; return store.strings.TryGetValue(key, out v) ? v : defaultValue; }
+        public static string GetString(string key) { string v; return store.strings.TryGetValue(key, out v) ? v : string.Empty; }
         public static void SetString(string key, string value) { store.strings[key] = value; }
     }
 
@@ -120,42 +120,11 @@ namespace UnityEngine
         internal static int Width(byte[] png) { return (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19]; }
         internal static int Height(byte[] png) { return (png[20] << 24) | (png[21] << 16) | (png[22] << 8) | png[23]; }
 
-        /// <summary>A blank greyscale PNG of the given size.</summary>
-        internal static byte[] Blank(int w, int h)
-        {
-            var raw = new MemoryStream();
-            for (int y = 0; y < h; y++) { raw.WriteByte(0); raw.Write(new byte[w], 0, w); }
-            var z = new MemoryStream();
-            using (var zs = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Optimal, true)) raw.WriteTo(zs);
-            var o = new MemoryStream();
-            o.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            Chunk(o, "IHDR", new byte[] { 0, 0, 0, (byte)w, 0, 0, 0, (byte)h, 8, 0, 0, 0, 0 });
-            Chunk(o, "IDAT", z.ToArray());
-            Chunk(o, "IEND", new byte[0]);
-            return o.ToArray();
-        }
-
-        static void Chunk(Stream o, string type, byte[] data)
-        {
-            byte[] t = System.Text.Encoding.ASCII.GetBytes(type);
-            o.Write(BigEndian((uint)data.Length), 0, 4);
-            o.Write(t, 0, 4);
-            o.Write(data, 0, data.Length);
-            o.Write(BigEndian(Crc(t.Concat(data))), 0, 4);
-        }
-
-        static uint Crc(IEnumerable<byte> bytes)
-        {
-            uint c = 0xFFFFFFFF;
-            foreach (byte b in bytes)
-            {
-                c ^= b;
-                for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-            }
-            return c ^ 0xFFFFFFFF;
-        }
-
-        static byte[] BigEndian(uint v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
+        /// <summary>A blank 1x1 greyscale PNG.</summary>
+        internal static readonly byte[] Blank = {
+            137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 1, 0, 0, 0, 1, 8, 0, 0, 0, 0, 58, 126, 155, 85,
+            0, 0, 0, 10, 73, 68, 65, 84, 120, 218, 99, 96, 0, 0, 0, 2, 0, 1, 229, 39, 222, 252, 0, 0, 0, 0, 73, 69, 78, 68, 174, 66, 96, 130,
+        };
     }
 
     public class Time { public static float deltaTime; }
@@ -209,7 +178,6 @@ namespace UnityEngine
     {
         static readonly System.Random rng = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 
     public static class Mathf
