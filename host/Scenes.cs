@@ -18,7 +18,7 @@ public static class Scenes
         "ExpCanvas", "BattleCanvas", "BattleCahngeCanvas", "MonsterDeadCanvas", "NewmonsterCanvas", "OpeningCanvas",
         "ShopPopUpWin", "ShopPopUp2", "ShopPopUp3", "ShopPopUp4", "ShopPopUp5", "ItemBuyResultPopUp", "ADMoviePopUp",
         "RewardWin", "DialogWin", "HelpCanvas", "SubtutoBase", "NewMonsterSubTuto", "ExpSubTuto", "LevelUpSubTuto",
-        "RankUpSubTuto", "BattleSubTuto", "MonsterDeadSubTuto", "WipeAnimation", "BookCanvas", "ExpMenuObj", "EXPMenu",
+        "RankUpSubTuto", "BattleSubTuto", "MonsterDeadSubTuto", "WipeAnimation", "BookCanvas", "ExpMenuObj",
         "VelnelinRubyGetObj", "ItemUseText", "Item2BuyCompIcon", "Item3BuyCompIcon", "ShopPickUpIcon", "BookBtnObj",
     };
 
