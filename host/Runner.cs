@@ -59,8 +59,8 @@ public class Runner
                 else { field.text = typed.Length > 1 ? typed[1] : string.Empty; Engine.Tick(Frame); }
                 break;
             case "click":
-                Button button = (Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text == arg))?.GetComponent<Button>();
-                GameObject clicked = button?.gameObject ?? Find(arg);
+                GameObject clicked = Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text == arg);
+                Button button = clicked?.GetComponent<Button>();
                 Toggle toggle = clicked?.GetComponent<Toggle>();
                 if (clicked != null && !clicked.activeInHierarchy) output.AppendLine(arg + " is hidden");
                 else if (toggle != null) { toggle.isOn = !toggle.isOn; Engine.Tick(Frame); }

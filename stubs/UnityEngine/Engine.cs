@@ -244,7 +244,7 @@ namespace UnityEngine
             {
                 if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
                 if (inv.at > Time + 1e-4f || !inv.owner.gameObject.activeInHierarchy) continue;
-                if (inv.repeat > 0) inv.at += inv.repeat; else invokes.Remove(inv);
+                inv.at += inv.repeat;
                 MethodInfo m = FindMethod(inv.owner.GetType(), inv.method);
                 if (m != null) Call(inv.owner, m, null);
             }
