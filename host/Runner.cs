@@ -59,7 +59,7 @@ public class Runner
                 else { field.text = typed.Length > 1 ? typed[1] : string.Empty; Engine.Tick(Frame); }
                 break;
             case "click":
-                GameObject clicked = Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text == arg);
+                GameObject clicked = Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text.Replace("\n", " / ") == arg);
                 Button button = clicked?.GetComponent<Button>();
                 Toggle toggle = clicked?.GetComponent<Toggle>();
                 if (clicked != null && !clicked.activeInHierarchy) output.AppendLine(arg + " is hidden");

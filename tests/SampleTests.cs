@@ -80,11 +80,10 @@ public class SampleTests
         }
     }
 
-    static string Choose(Play play, int entry)
+    static string Choose(Play play, string entry)
     {
         Open(play, "特集リスト取得API");
-        Entries<KeySetButtonListManager>()[entry].onClick.Invoke();
-        Play.Frames(0.5f);
+        Open(play, entry);
         Open(play, "選択");
         return play.Do("click velnelin SDKデバッグ情報表示");
     }
@@ -107,9 +106,9 @@ public class SampleTests
             Open(play, "アカウントを追加");
             play.Do("type appName New", "type appId key2", "type secretKey secret2", "type actionId action2", "click toggle");
             Assert.Contains("\"New / key2 / secret2 / action2 / True\"", play.Do("click InputPanelManager/addAcountButton"));
-            Assert.Contains("debug=False", Choose(play, 0));
+            Assert.Contains("debug=False", Choose(play, "Sample / YOUR_CONSUMER_KEY / YOUR_SECRET_KEY / YOUR_ACTION_ID / False"));
             Assert.Equal("YOUR_CONSUMER_KEY", VelnelinHandler.consumer_key);
-            Assert.Contains("debug=True", Choose(play, 1));
+            Assert.Contains("debug=True", Choose(play, "New / key2 / secret2 / action2 / True"));
             Assert.Equal("key2", VelnelinHandler.consumer_key);
         }
     }
