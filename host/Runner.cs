@@ -59,7 +59,7 @@ public class Runner
                 else { field.text = typed.Length > 1 ? typed[1] : string.Empty; Engine.Tick(Frame); }
                 break;
             case "click":
-                GameObject clicked = Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>()?.text.Replace("\n", " / ") == arg);
+                GameObject clicked = Find(arg) ?? Engine.Scene.FirstOrDefault(g => g.activeInHierarchy && g.transform.FindChild("Text")?.gameObject.GetComponent<Text>() is Text label && Printed(label) == arg);
                 Button button = clicked?.GetComponent<Button>();
                 Toggle toggle = clicked?.GetComponent<Toggle>();
                 if (clicked != null && !clicked.activeInHierarchy) output.AppendLine(arg + " is hidden");
@@ -111,11 +111,17 @@ public class Runner
         return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
     }
 
+    // a label as the host prints it, and as click matches it: line breaks as " / "
+    static string Printed(Text text)
+    {
+        return text.text.Replace("\n", " / ");
+    }
+
     static string State(GameObject go)
     {
         var parts = new List<string>();
         Text text = go.GetComponent<Text>();
-        if (text != null && text.text != string.Empty) parts.Add("\"" + text.text.Replace("\n", " / ") + "\"");
+        if (text != null && text.text != string.Empty) parts.Add("\"" + Printed(text) + "\"");
         InputField input = go.GetComponent<InputField>();
         if (input != null && input.text != string.Empty) parts.Add("input \"" + input.text + "\"");
         Image image = go.GetComponent<Image>();
