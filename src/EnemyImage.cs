@@ -17,13 +17,15 @@ public class EnemyImage : Singleton<EnemyImage>
 		// The ID and path are refreshed on every load, so a changed enemy is picked up.
 		ViewEnemyID = Singleton<BattleStatusEngine>.Instance.EnemyID.ToString("D2");
 		EnemysPass = string.Format ("enemy/{0}",ViewEnemyID);
+		// Callers build the name from ViewEnemyID before it is refreshed, so the frame suffix is put on the fresh ID.
+		spriteName = ViewEnemyID + spriteName.Substring(spriteName.LastIndexOf('_'));
 		Sprite[] sprites = Resources.LoadAll<Sprite>(EnemysPass);
 		return System.Array.Find<Sprite>(sprites, (sprite) => sprite.name.Equals(spriteName));
 	}
 	
 	public void EnemyWait01(){
-		// The name is built from ViewEnemyID before GetSprite refreshes it, so the first call
-		// after an enemy change may look for the old ID's frame and get null.
+		// The name is built from ViewEnemyID before GetSprite refreshes it; GetSprite keeps only
+		// the frame suffix.
 		string fileName = string.Format ("{0}_0",ViewEnemyID);
 		// EnemysPass is passed but ignored; the path is rebuilt inside GetSprite.
 		Sprite writeSprite = GetSprite (EnemysPass , fileName);

@@ -355,8 +355,9 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
         Debug.Log("No: " + no);
 
-        m_Controller.InitiatePurchase(m_Controller.products.all[no]);
+        // The flag is set first, since the store may answer OnPurchaseFailed inside InitiatePurchase.
         m_PurchaseInProgress = true;
+        m_Controller.InitiatePurchase(m_Controller.products.all[no]);
     }
 
     public void Update()

@@ -21,6 +21,8 @@ public class MonsterImage : Singleton<MonsterImage>
 
         ViewMonsterID = Singleton<StatusEngine>.Instance.MonsterID.ToString("D3");
         MonstersPass = string.Format("monster/l/{0}", ViewMonsterID);
+        // Callers build the name from ViewMonsterID before it is refreshed, so the pose suffix is put on the fresh id.
+        spriteName = ViewMonsterID + spriteName.Substring(spriteName.LastIndexOf('_'));
 
         Sprite[] sprites = Resources.LoadAll<Sprite>(MonstersPass);
         // Returns null when no sprite in the folder has that name.
@@ -30,8 +32,7 @@ public class MonsterImage : Singleton<MonsterImage>
     // 各ポーズ・アクション
     public void MonsterTalk()
     {
-        // ViewMonsterID is read before GetSprite sets it, so the first call after a MonsterID
-        // change still builds the name from the previous id.
+        // ViewMonsterID is read before GetSprite sets it; GetSprite keeps only the pose suffix.
         string spriteName = string.Format("{0}_0", ViewMonsterID);
         Sprite sprite = GetSprite(MonstersPass, spriteName);
 

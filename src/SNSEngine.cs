@@ -5,55 +5,52 @@ public class SNSEngine : MonoBehaviour {
 
     private int allowTime = 1000; // 1000 = 1秒
     /// <summary>
-    /// Only seconds and milliseconds of the clock are used, so the value wraps from 59999 to 0
-    /// every minute.
+    /// Milliseconds of the whole clock, so taps a minute apart are told apart.
     /// </summary>
-    private int pastTime = (System.DateTime.Now.Second * 1000 + System.DateTime.Now.Millisecond);
+    private long pastTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
 
 
     public void OnShareTwitter()
     {
-        // Allows one share per second. When the minute wraps the difference goes negative, which
-        // the second branch treats as a reset and shares anyway.
-        if ((System.DateTime.Now.Second * 1000 + System.DateTime.Now.Millisecond) - pastTime >= allowTime)
+        // Allows one share per second. A clock set back makes the difference negative, which the
+        // second branch treats as a reset and shares anyway.
+        if ((System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond) - pastTime >= allowTime)
         {
-            pastTime = System.DateTime.Now.Second * 1000 + System.DateTime.Now.Millisecond;
+            pastTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
 
-            OnShare();
-            SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n" 
+            OnShare(() => SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n" 
                                     + "突然の別れに涙…\n悲しみを乗り越えて強くなれ！\n" 
-                                    + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png");
+                                    + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png"));
         }
-        else if((System.DateTime.Now.Second * 1000 + System.DateTime.Now.Millisecond) - pastTime < 0)
+        else if((System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond) - pastTime < 0)
         {//PCで日付けを戻した場合
 
-            pastTime = System.DateTime.Now.Second * 1000 + System.DateTime.Now.Millisecond;
+            pastTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
 
-            OnShare();
-            SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n"
+            OnShare(() => SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n"
                                     + "突然の別れに涙…\n悲しみを乗り越えて強くなれ！\n"
-                                    + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png");
+                                    + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png"));
         }
     }
     public void OnShareFaceBook()
     {
-        OnShare();
-        SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n"
+        OnShare(() => SocialConnector.Share("「え、魔物って育てちゃダメなんですか？」\n\n魔物を育てて勇者を倒せ！\n\n"
                  + "突然の別れに涙…\n悲しみを乗り越えて強くなれ！\n"
-                 + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png");
+                 + "iOS⇒https://app.example/ios\nAndroid⇒https://app.example/android\n", null, Application.persistentDataPath + "/image.png"));
     }
 
-    private void OnShare()
+    private void OnShare(System.Action share)
     {
-        StartCoroutine(Share());
+        StartCoroutine(Share(share));
     }
 
     /// <summary>
-    /// CaptureScreenshot writes the file later, so this waits frame by frame until the file exists
-    /// and is non-empty; with an old image.png present the wait ends at once.
+    /// CaptureScreenshot writes the file later, so this drops an old image.png, waits frame by
+    /// frame until the new file exists and is non-empty, and only then shares.
     /// </summary>
-    private IEnumerator Share()
+    private IEnumerator Share(System.Action share)
     {
+        System.IO.File.Delete(Application.persistentDataPath + "/image.png");
         Application.CaptureScreenshot("image.png");
 
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
@@ -71,5 +68,6 @@ public class SNSEngine : MonoBehaviour {
         }
 
         Handheld.StopActivityIndicator();
+        share();
     }
 }

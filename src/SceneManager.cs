@@ -74,7 +74,7 @@ public class SceneManager : Singleton<SceneManager>
     /// <summary>バトル画面の連打時間のしきい値(ms)</summary>
     private int allowTime = 100;
     /// <summary>バトル画面の前回のタップ時間(ms)</summary>
-    private int pastTime = DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
+    private long pastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
 
     /// <summary>
     /// Resets the base menu to the monster status tab. Each tab has an active button and an Off
@@ -287,17 +287,17 @@ public class SceneManager : Singleton<SceneManager>
     /// </summary>
     public void BattleEndTAP()
     {
-        // The time is measured only as seconds and milliseconds within the current minute, so it
-        // wraps from 59999 back to 0. Taps closer together than allowTime (100 ms) are ignored so
-        // a double tap does not end the battle twice.
-        if (DateTime.Now.Second * 1000 + DateTime.Now.Millisecond - pastTime >= allowTime)
+        // The time is measured in milliseconds of the whole clock, so only a clock set back gives
+        // a negative gap. Taps closer together than allowTime (100 ms) are ignored so a double tap
+        // does not end the battle twice.
+        if (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - pastTime >= allowTime)
         {
-            pastTime = DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
+            pastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             BattleEnd();
         }
-        else if (DateTime.Now.Second * 1000 + DateTime.Now.Millisecond - pastTime < 0)
+        else if (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - pastTime < 0)
         {
-            pastTime = DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
+            pastTime = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
             BattleEnd();
         }
     }

@@ -158,7 +158,7 @@ public class VelnelinPassController : Singleton<VelnelinPassController>
         Velnelin.Instance.Resume();
         Velnelin.Instance.Connect(VelnelinHandler.consumer_key, VelnelinHandler.secret_key,
                               VelnelinHandler.action_id,
-                              new VelnelinPlugin.ConnectCallback(ConnectCallBack));
+                              new VelnelinPlugin.ConnectCallback(CommitCallBack));
     }
     
 
@@ -271,8 +271,9 @@ public class VelnelinPassController : Singleton<VelnelinPassController>
         switch (resultState){
             case Velnelin.ResultState.ResultState_Unconnected:
                 Debug.Log("[velnelin]---- RESULT Unconnected ----");
+                // A commit needs a connection, so the retry connects with the action id again.
                 if(--m_retryCommitNum > 0){
-                    Commit();
+                    ConnectionAndCommit();
                 }
                 break;
             // After the last failed commit the flow still moves on to GUID registration instead of

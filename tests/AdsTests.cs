@@ -80,7 +80,9 @@ public class AdsTests
             string output = play.Do("SNSEngine.OnShareTwitter", "SNSEngine.OnShareTwitter");
             Assert.True(File.Exists(Path.Combine(play.Data, "image.png")));
             Assert.Single(Regex.Matches(output, "share stand-in"));
-            Assert.Contains("image=" + Application.persistentDataPath + "/image.png", play.Do("SNSEngine.OnShareFaceBook"));
+            output = play.Do("SNSEngine.OnShareFaceBook", "wait 0.1");
+            Assert.Contains("image=" + Application.persistentDataPath + "/image.png", output);
+            Assert.True(output.IndexOf("Screenshot: image.png") < output.IndexOf("share stand-in"));
         }
     }
 

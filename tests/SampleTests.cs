@@ -70,6 +70,18 @@ public class SampleTests
     }
 
     [Fact]
+    public void ALanguageWithNoTableGetsTheJapaneseLabels()
+    {
+        Application.systemLanguage = SystemLanguage.English;
+        try
+        {
+            using (var play = Sample())
+                Assert.Contains("Connect : ResultState_Failure", play.Do("click 接続確認API"));
+        }
+        finally { Application.systemLanguage = SystemLanguage.Japanese; }
+    }
+
+    [Fact]
     public void TheSampleScreenTrailsTouchesAndTurnsTheCube()
     {
         using (var play = Sample())

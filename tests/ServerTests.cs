@@ -90,6 +90,11 @@ public class ServerTests
             Assert.Contains("No: 1", play.Do("IAPManager.Buy 1"));
             Assert.Equal(0, Play.Status.RubyNum);
             Assert.DoesNotContain("store: confirmed", output);
+
+            Pack(2).availableToPurchase = false;
+            Assert.Contains("ProductUnavailable", play.Do("IAPManager.Buy 2"));
+            Pack(2).availableToPurchase = true;
+            Assert.Contains("No: 2", play.Do("IAPManager.Buy 2"));
         }
     }
 }

@@ -188,7 +188,8 @@ public class TrainingTests
             play.NewMonster();
             string id = Play.Status.MonsterID.ToString("D3");
             Assert.Equal(id, Runner.Find("MonsterIconImage/ownerMonsterIcon").GetComponent<Image>().sprite.name);
-            Assert.Contains("sprite " + id + "_1", play.Do("MonsterImage.MonsterWait01", "MonsterImage.MonsterWait02"));
+            Assert.Contains("sprite " + id + "_0", play.Do("MonsterImage.MonsterWait01"));
+            Assert.Contains("sprite " + id + "_1", play.Do("MonsterImage.MonsterWait02"));
             Play.Battle.EnemyID = 7;
             Assert.Contains("sprite 07_9", play.Do("EnemyImage.EnemyWait01", "EnemyImage.EnemyAttack04"));
             Assert.Contains("animator MonsterAnimation: vibelation", play.Do("MonsterAnimation.MonsterTap"));

@@ -48,6 +48,8 @@ namespace PelleNo {
       // Each line is "key,text". Text after a second comma is dropped, and a duplicate key makes
       // Add throw.
       TextAsset file = Resources.Load("Text/" + Application.systemLanguage.ToString() + "/localize") as TextAsset;
+      // A language with no folder of its own gets the Japanese table.
+      if (file == null) { file = Resources.Load("Text/Japanese/localize") as TextAsset; }
       StringReader text = new StringReader(file.text);
 
       while (text.Peek() > -1) {

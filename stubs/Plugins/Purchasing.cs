@@ -1,7 +1,8 @@
 // Stand-in for Unity IAP (billing). Initialize builds the products for the Google Play store and
 // reports them; a purchase answers unpaid (OnPurchaseFailed) unless a test's own call to
 // StoreStandIn.PayNextPurchase made the next one paid, which then reaches ProcessPurchase with a
-// receipt and a fresh transaction id. Confirmations are logged.
+// receipt and a fresh transaction id. A product not available to purchase fails at once, inside
+// InitiatePurchase. Confirmations are logged.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
     public enum PurchaseProcessingResult { Pending }
-    public enum PurchaseFailureReason { UserCancelled }
+    public enum PurchaseFailureReason { UserCancelled, ProductUnavailable }
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
     public enum FakeStoreUIMode { StandardUser }
 
@@ -108,6 +109,7 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
+            if (!product.availableToPurchase) { listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable); return; }
             bool paid = nextPaid;
             nextPaid = false;
             Engine.Defer(() =>

@@ -9,7 +9,7 @@ using System.Text.Json;
 namespace UnityEngine
 {
     public enum RuntimePlatform { IPhonePlayer, Android }
-    public enum SystemLanguage { Japanese }
+    public enum SystemLanguage { Japanese, English }
     public enum KeyCode { Escape }
     public enum AndroidActivityIndicatorStyle { Small }
 
