@@ -26,14 +26,14 @@ public class EnemyImage : Singleton<EnemyImage>
 	public void EnemyWait01(){
 		// The name is built from ViewEnemyID before GetSprite refreshes it; GetSprite keeps only
 		// the frame suffix.
-		string fileName = string.Format ("{0}_0",ViewEnemyID);
+		string spriteName = string.Format ("{0}_0",ViewEnemyID);
 		// EnemysPass is passed but ignored; the path is rebuilt inside GetSprite.
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyWait02(){
-		string fileName = string.Format ("{0}_1",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_1",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	
@@ -41,44 +41,44 @@ public class EnemyImage : Singleton<EnemyImage>
 	/// Frames 2 to 5 are walking, and 6 to 9 below are attacking.
 	/// </summary>
 	public void EnemyWalk01(){
-		string fileName = string.Format ("{0}_2",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_2",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyWalk02(){
-		string fileName = string.Format ("{0}_3",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_3",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyWalk03(){
-		string fileName = string.Format ("{0}_4",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_4",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyWalk04(){
-		string fileName = string.Format ("{0}_5",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_5",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	
 	public void EnemyAttack01(){
-		string fileName = string.Format ("{0}_6",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_6",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyAttack02(){
-		string fileName = string.Format ("{0}_7",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_7",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyAttack03(){
-		string fileName = string.Format ("{0}_8",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_8",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 	public void EnemyAttack04(){
-		string fileName = string.Format ("{0}_9",ViewEnemyID);
-		Sprite writeSprite = GetSprite (EnemysPass , fileName);
+		string spriteName = string.Format ("{0}_9",ViewEnemyID);
+		Sprite writeSprite = GetSprite (EnemysPass , spriteName);
 		ownerEnemySprite.sprite = writeSprite;
 	}
 
