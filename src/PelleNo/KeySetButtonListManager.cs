@@ -27,26 +27,26 @@ namespace PelleNo
 		}
 			
 		void CreateAddAcountButton () {
-			Button _cacb = createAcountButton.GetComponent<Button> ();
+			Button _createButton = createAcountButton.GetComponent<Button> ();
 			#pragma warning disable
-			_cacb.onClick.AddListener ((new UnityEngine.Events.UnityAction (()=>{
+			_createButton.onClick.AddListener ((new UnityEngine.Events.UnityAction (()=>{
 				AppDataList.saveType = AppDataList.SaveType.INSERT;
 				Application.LoadLevel ("addacount");
 			})));
 			#pragma warning restore
-			Text _cact = createAcountButton.transform.FindChild ("Text").gameObject.GetComponent<Text> ();
-			_cact.text = GameStrings.Instance.GetGameStrings("CREATE_ACOUNT_BUTTON");
+			Text _buttonText = createAcountButton.transform.FindChild ("Text").gameObject.GetComponent<Text> ();
+			_buttonText.text = GameStrings.Instance.GetGameStrings("CREATE_ACOUNT_BUTTON");
 
 
-			Button _cabb = backButton.GetComponent<Button> ();
+			Button _backButton = backButton.GetComponent<Button> ();
 			#pragma warning disable
-			_cabb.onClick.AddListener (new UnityEngine.Events.UnityAction(()=>{
+			_backButton.onClick.AddListener (new UnityEngine.Events.UnityAction(()=>{
 				#pragma warning restore
 				Application.LoadLevel ("sample");
 			}));
 			
-			_cact = backButton.transform.FindChild ("Text").gameObject.GetComponent<Text> ();
-			_cact.text = GameStrings.Instance.GetGameStrings ("BACK_BUTTON");
+			_buttonText = backButton.transform.FindChild ("Text").gameObject.GetComponent<Text> ();
+			_buttonText.text = GameStrings.Instance.GetGameStrings ("BACK_BUTTON");
 		}
 			
 		void ButtonSettingButtonList(AppDataList.AppData app, Button _button)
@@ -101,7 +101,7 @@ namespace PelleNo
 			
 		GameObject CreateButtonObject()
 		{
-			GameObject go = GameObject.Instantiate (button) as GameObject;
+			GameObject go = GameObject.Instantiate (button);
 			// Passing false keeps the prefab's local layout under this parent.
 			go.transform.SetParent (this.transform, false);
 			return go;
