@@ -45,7 +45,7 @@ public class VelnelinPassHandler : VelnelinHandler
   }
 
 
-  // 以下はNoahSDKのOverride //
+  // 以下はVelnelinSDKのOverride //
   public void OnCommit(String arg){
        Debug.Log("[velnelin]---- OnCommit ----");
     base.OnCommit(arg);
@@ -86,7 +86,7 @@ public class VelnelinPassHandler : VelnelinHandler
     base.OnShop(arg);
   }
 
-  // noahの予期せぬ終了への対応
+  // velnelinの予期せぬ終了への対応
   public void VelnelinBannerWallViewControllerDidFnish(string arg) {
     base.VelnelinBannerWallViewControllerDidFnish(arg);
   }

@@ -10,11 +10,11 @@ using PelleNo;
 public class VelnelinPassController : Singleton<VelnelinPassController>
 {
 	public class AppData {
-		public string ConsumerKey;       // Noah管理画面のconsumer_key
-		public string SecretKey;         // Noah管理画面のsecret_key
-		public string ActionId;          // Noah管理画面のaction_id
+		public string ConsumerKey;       // Velnelin管理画面のconsumer_key
+		public string SecretKey;         // Velnelin管理画面のsecret_key
+		public string ActionId;          // Velnelin管理画面のaction_id
 		public bool DebugMode;
-		public string AppName;           // Noah管理画面のアプリ名 [ Null可 ]
+		public string AppName;           // Velnelin管理画面のアプリ名 [ Null可 ]
 		
 		public AppData()
 		{}
@@ -40,8 +40,8 @@ public class VelnelinPassController : Singleton<VelnelinPassController>
     private void Init()
     {
         this.m_appData = new AppData();
-        this.m_appData.ConsumerKey = VelnelinPassData.GetConsumerKey();        // Noah管理画面のconsumer_key
-        this.m_appData.SecretKey = VelnelinPassData.GetSecretKey();            // Noah管理画面のsecret_key
+        this.m_appData.ConsumerKey = VelnelinPassData.GetConsumerKey();        // Velnelin管理画面のconsumer_key
+        this.m_appData.SecretKey = VelnelinPassData.GetSecretKey();            // Velnelin管理画面のsecret_key
         this.m_appData.ActionId = VelnelinPassData.GetActionId();
         this.m_appData.DebugMode = GameSettings.isDebug;    // サンドボックス使用時は　true
         

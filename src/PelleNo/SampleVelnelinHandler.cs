@@ -8,10 +8,10 @@ public class SampleVelnelinHandler : VelnelinHandler {
 	}
 
 	public void Awake() {
-		GameObject noahmanager = GameObject.Find ("Velnelin");
+		GameObject velnelinObject = GameObject.Find ("Velnelin");
 		// If another object named "Velnelin" already exists, this copy destroys itself and skips base
 		// setup, so only one handler keeps receiving callbacks.
-		if (noahmanager != null && noahmanager != gameObject) {
+		if (velnelinObject != null && velnelinObject != gameObject) {
 			Destroy (this.gameObject);
 		} else {
 			// Reached when no "Velnelin" object exists or the one found is this object.
