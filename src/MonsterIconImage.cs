@@ -18,9 +18,7 @@ public class MonsterIconImage : Singleton<MonsterIconImage>
     public Sprite GetSprite(string fileName, string spriteName)
     {
 
-        string filepass = "monster/icon/" + spriteName;
-        var sprite = Resources.Load<Sprite>(filepass);
-        return sprite;
+        return Resources.Load<Sprite>("monster/icon/" + spriteName);
     }
 
     public void MonsterIcon()
