@@ -16,11 +16,11 @@ public class TapEffect : MonoBehaviour
         {
             this.clickPosition = Input.mousePosition;
             // ScreenToWorldPoint keeps the camera's own depth because mousePosition has z = 0.
-            GameObject b = (GameObject)Instantiate(this.Prefab, Camera.main.ScreenToWorldPoint(this.clickPosition), this.Prefab.transform.rotation);
+            GameObject effect = (GameObject)Instantiate(this.Prefab, Camera.main.ScreenToWorldPoint(this.clickPosition), this.Prefab.transform.rotation);
             // Passing false keeps the local values given to the object; the world position is not
             // preserved.
-            b.transform.SetParent(this.transform, false);
-            StartCoroutine (DestroyObj (b));
+            effect.transform.SetParent(this.transform, false);
+            StartCoroutine (DestroyObj (effect));
         }
     }
     IEnumerator DestroyObj(GameObject target)
