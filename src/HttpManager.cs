@@ -32,7 +32,7 @@ public class HttpManager : Singleton<HttpManager>
 	IEnumerator RegistMember ()
 	{
 		if (Singleton<SaveSystem>.Instance.LoadAuthTMemberIdData () == string.Empty) {
-			Data2 auth = new Data2 ();
+			AuthData auth = new AuthData ();
 			auth.uuid = Singleton<SaveSystem>.Instance.LoadAuthUuidData ();
 			auth.pw = Singleton<SaveSystem>.Instance.LoadAuthPwData ();
 			if (auth.uuid == string.Empty) {
@@ -45,7 +45,7 @@ public class HttpManager : Singleton<HttpManager>
 				Debug.Log ("[http] regist failed : " + www.error);
 				yield break;
 			}
-			Data1 member = JsonUtility.FromJson<Data1> (www.text);
+			MemberIdData member = JsonUtility.FromJson<MemberIdData> (www.text);
 			Singleton<SaveSystem>.Instance.SaveAuthData (auth.uuid, auth.pw, member.id.ToString ());
 			UploadMember ();
 		}
@@ -57,7 +57,7 @@ public class HttpManager : Singleton<HttpManager>
 	/// </summary>
 	public void UploadMember ()
 	{
-		Data3 data = new Data3 ();
+		MemberData data = new MemberData ();
 		data.TMemberId = Singleton<SaveSystem>.Instance.LoadAuthTMemberIdData ();
 		if (data.TMemberId == string.Empty) {
 			return;
@@ -65,7 +65,7 @@ public class HttpManager : Singleton<HttpManager>
 		StartCoroutine (Upload (data));
 	}
 
-	IEnumerator Upload (Data3 data)
+	IEnumerator Upload (MemberData data)
 	{
 		WWW www = Post ("/app/member/upload", data);
 		yield return www;
@@ -73,7 +73,7 @@ public class HttpManager : Singleton<HttpManager>
 			Debug.Log ("[http] upload failed : " + www.error);
 			yield break;
 		}
-		Data3 settings = JsonUtility.FromJson<Data3> (www.text);
+		MemberData settings = JsonUtility.FromJson<MemberData> (www.text);
 		PopUpRate = settings.AdRate;
 		DefaultAdtimer = settings.AdTimer;
 	}
@@ -87,12 +87,12 @@ public class HttpManager : Singleton<HttpManager>
 		if (memberId == string.Empty) {
 			return;
 		}
-		Data1 member = new Data1 ();
+		MemberIdData member = new MemberIdData ();
 		member.id = int.Parse (memberId);
 		StartCoroutine (Present (member));
 	}
 
-	IEnumerator Present (Data1 member)
+	IEnumerator Present (MemberIdData member)
 	{
 		WWW www = Post ("/app/present", member);
 		yield return www;

@@ -3,18 +3,18 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 
 [System.Serializable()]
-public class Data1{
+public class MemberIdData{
 	public int id;
 }
 
 [System.Serializable()]
-public class Data2{
+public class AuthData{
 	public string uuid;
 	public string pw;
 }
 
 [System.Serializable()]
-public class Data3{
+public class MemberData{
 
 	public string TMemberId;
 	public int RubyNum;
@@ -25,7 +25,7 @@ public class Data3{
     /// <summary>
     /// Only rubies and the relic count are preloaded from PlayerPrefs; missing keys give 0.
     /// </summary>
-    public Data3()
+    public MemberData()
 	{
 		RubyNum = PlayerPrefs.GetInt("RubyNum");
 		NowRerickCount = PlayerPrefs.GetInt("NowRerickCount");
